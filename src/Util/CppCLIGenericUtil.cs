@@ -1,0 +1,36 @@
+using System;
+
+namespace ESRI.SensorModel.CSM.Model.Util
+{
+    public sealed partial class CppCLIGenericUtil : IDisposable
+    {
+        /// <summary>
+        /// Private constructor: the type is used only through its static members.
+        /// </summary>
+        private CppCLIGenericUtil()
+        {
+        }
+
+        // Static Class Members Functions
+        public static unsafe void DeleteCString(sbyte** aCString)
+        {
+            // Frees a native C string through the native helper; the pointer-to-pointer form lets
+            // it clear the caller's pointer.
+            DeleteNativeCString(aCString);
+        }
+
+        protected void Dispose(bool m_isDisposeCalled)
+        {
+        }
+
+        #region IDisposable Member
+
+        public void Dispose()
+        {
+            Dispose(m_isDisposeCalled: true);
+            GC.SuppressFinalize(this);
+        }
+
+        #endregion
+    }
+}
