@@ -652,6 +652,28 @@ namespace ESRI.SensorModel.CSM.Model
 		} // End of CleanupUnmanagedResources()
 
 		/// <summary>
+		/// Returns the List of Metadata Models for a metadata type specific to NITF 2.0: the label and symbol segments.
+		/// </summary>
+		/// <param name="aMatadataType">the type of Metadata Models contained in the List that is returned.</param>
+		/// <returns>a copy of the List of Metadata Models, or null for any other metadata type.</returns>
+		//
+		protected override List<ISDMetadataModel> GetVersionSpecificMetadataModels( String aMatadataType )
+		{
+			if ( aMatadataType.CompareTo( ISDModelCnst.StrKeyCSMNITFMetadataLabelSegment() ) == 0 )
+			{
+				if ( ( m_labelSegmentMetadataModels == null ) && !m_LSMetadataModelsInitialized ) CreateLabelSegmentMetadataModels();
+				return CopyMetadataModels( m_labelSegmentMetadataModels );
+			} // End of if ( aMatadataType... )
+			else if ( aMatadataType.CompareTo( ISDModelCnst.StrKeyCSMNITFMetadataSymbolSegment() ) == 0 )
+			{
+				if ( ( m_symbolSegmentMetadataModels == null ) && !m_SSMetadataModelsInitialized ) CreateSymbolSegmentMetadataModels();
+				return CopyMetadataModels( m_symbolSegmentMetadataModels );
+			} // End of else if ( aMatadataType... )
+			return null;
+
+		} // End of GetVersionSpecificMetadataModels( aMatadataType )
+
+		/// <summary>
 		/// Sets the native Metadata pointer.
 		/// </summary>
 		/// <param name="aNativeISD">input pointer to native metadata.</param>
@@ -664,12 +686,12 @@ namespace ESRI.SensorModel.CSM.Model
 			// returns false without touching any state.
 			if ( !m_initialized && !m_ISDModelNITF20Cleaned && ( aNativeISD != null ) )
 			{
-				UInt32	sizeOfISD;
+				ImageSupportData	* pNativeISD;
 
-				sizeOfISD = (UInt32) ( *aNativeISD );
-				if ( sizeOfISD > 0 )
+				pNativeISD = (ImageSupportData *) ( *aNativeISD );
+				if ( pNativeISD != null )
 				{
-					if ( InitNativeImageSupportData( sizeOfISD ) )
+					if ( InitNativeImageSupportData( pNativeISD ) )
 					{
 						// m_isValid is first set from whether InitNativeImageSupportData left a
 						// native pointer, then overwritten by the version check, so a true result
@@ -690,7 +712,7 @@ namespace ESRI.SensorModel.CSM.Model
 							return m_isValid;
 						} // End of if (isValid)
 					} // End of if ( InitNativeImageSupportData( ... ) )
-				} // End of if ( sizeOfISD > 0 )
+				} // End of if ( pNativeISD != null )
 			} // End of if ( !m_initialized && ... )
 			return false;
 		} // End of SetNativeImageSupportData( aNativeISD )
@@ -763,6 +785,17 @@ namespace ESRI.SensorModel.CSM.Model
 		} // End of CleanLabelSegmentMetadataModels()
 
 		/// <summary>
+		/// Creates the LabelSegmentMetadataModels.
+		/// </summary>
+		//
+		protected virtual void CreateLabelSegmentMetadataModels()
+		{
+			m_LSMetadataModelsInitialized = true;
+			m_labelSegmentMetadataModels = CreateMetadataModels( RawNITFMetadata.Kind.LabelSegment );
+
+		} // End of CreateLabelSegmentMetadataModels()
+
+		/// <summary>
 		/// Cleans up the SymbolSegmentMetadataModels.
 		/// </summary>
 		//
@@ -786,6 +819,17 @@ namespace ESRI.SensorModel.CSM.Model
 			} // End of if ( m_symbolSegmentMetadataModels != null )
 
 		} // End of CleanSymbolSegmentMetadataModels()
+
+		/// <summary>
+		/// Creates the SymbolSegmentMetadataModels.
+		/// </summary>
+		//
+		protected virtual void CreateSymbolSegmentMetadataModels()
+		{
+			m_SSMetadataModelsInitialized = true;
+			m_symbolSegmentMetadataModels = CreateMetadataModels( RawNITFMetadata.Kind.SymbolSegment );
+
+		} // End of CreateSymbolSegmentMetadataModels()
 
 		#endregion
 
@@ -869,6 +913,23 @@ namespace ESRI.SensorModel.CSM.Model
 		} // End of CleanupUnmanagedResources()
 
 		/// <summary>
+		/// Returns the List of Metadata Models for a metadata type specific to NITF 2.1: the graphic segments.
+		/// </summary>
+		/// <param name="aMatadataType">the type of Metadata Models contained in the List that is returned.</param>
+		/// <returns>a copy of the List of Metadata Models, or null for any other metadata type.</returns>
+		//
+		protected override List<ISDMetadataModel> GetVersionSpecificMetadataModels( String aMatadataType )
+		{
+			if ( aMatadataType.CompareTo( ISDModelCnst.StrKeyCSMNITFMetadataGraphicSegment() ) == 0 )
+			{
+				if ( ( m_graphicSegmentMetadataModels == null ) && !m_GSMetadataModelsInitialized ) CreateGraphicSegmentMetadataModels();
+				return CopyMetadataModels( m_graphicSegmentMetadataModels );
+			} // End of if ( aMatadataType... )
+			return null;
+
+		} // End of GetVersionSpecificMetadataModels( aMatadataType )
+
+		/// <summary>
 		/// Sets the native Metadata pointer.
 		/// </summary>
 		/// <param name="aNativeISD">input pointer to native metadata.</param>
@@ -881,12 +942,12 @@ namespace ESRI.SensorModel.CSM.Model
 			// returns false without touching any state.
 			if ( !m_initialized && !m_ISDModelNITF21Cleaned && ( aNativeISD != null ) )
 			{
-				UInt32	sizeOfISD;
+				ImageSupportData	* pNativeISD;
 
-				sizeOfISD = (UInt32) ( *aNativeISD );
-				if ( sizeOfISD > 0 )
+				pNativeISD = (ImageSupportData *) ( *aNativeISD );
+				if ( pNativeISD != null )
 				{
-					if ( InitNativeImageSupportData( sizeOfISD ) )
+					if ( InitNativeImageSupportData( pNativeISD ) )
 					{
 						// m_isValid is first set from whether InitNativeImageSupportData left a
 						// native pointer, then overwritten by the version check, so a true result
@@ -907,7 +968,7 @@ namespace ESRI.SensorModel.CSM.Model
 							return m_isValid;
 						} // End of if (isValid)
 					} // End of if ( InitNativeImageSupportData( ... ) )
-				} // End of if ( sizeOfISD > 0 )
+				} // End of if ( pNativeISD != null )
 			} // End of if ( !m_initialized && ... )
 			return false;
 		} // End of SetNativeImageSupportData( aNativeISD )
@@ -969,6 +1030,17 @@ namespace ESRI.SensorModel.CSM.Model
 
 		} // End of CleanGraphicSegmentMetadataModels()
 
+		/// <summary>
+		/// Creates the GraphicSegmentMetadataModels.
+		/// </summary>
+		//
+		protected virtual void CreateGraphicSegmentMetadataModels()
+		{
+			m_GSMetadataModelsInitialized = true;
+			m_graphicSegmentMetadataModels = CreateMetadataModels( RawNITFMetadata.Kind.GraphicSegment );
+
+		} // End of CreateGraphicSegmentMetadataModels()
+
 		#endregion
 
 		#region IDisposable Members
@@ -1028,10 +1100,13 @@ namespace ESRI.SensorModel.CSM.Model
 		//
 		public override void Cleanup()
 		{
-			// All collections are cleared and dropped, and the cleaned flag is set last, so
-			// repeated calls do nothing and GetMatadata then returns false with null outputs.
+			// The base cleanup runs first, then all collections are cleared and dropped; the cleaned
+			// flag is set last, so repeated calls do nothing and GetMatadata then returns false with
+			// null outputs.
 			if ( !m_NITFMetadataModelCleaned )
 			{
+				base.Cleanup();
+
 				m_dataType = null;
 				m_dataTypeKey = null;
 				m_isTRE = false;
@@ -1214,9 +1289,8 @@ namespace ESRI.SensorModel.CSM.Model
 		/// 
 		public String GetMetadataValue( String aKey )
 		{
-			String strKey;
-			// A null or all-blank key returns null. The trimmed key must be present in the value
-			// map, since the Dictionary indexer throws KeyNotFoundException for a missing tag.
+			String strKey, strValue;
+			// A null or all-blank key, or a tag that the model does not hold, returns null.
 			if ( aKey != null ) strKey = aKey.Trim(); else strKey = "";
 			if ( strKey.Length > 0 )
 			{
@@ -1224,7 +1298,7 @@ namespace ESRI.SensorModel.CSM.Model
 				{
 					// Nested tags are looked up in dotted form, for example
 					// 'TREFieldTag.NestedTREFieldTag'.
-					return m_metadataFieldValues[ strKey ];
+					if ( m_metadataFieldValues.TryGetValue( strKey, out strValue ) ) return strValue;
 				} // End of if ( m_metadataFieldValues != null )
 			} // End of if ( strKey.Length > 0 )
 			return null;
@@ -1385,6 +1459,110 @@ namespace ESRI.SensorModel.CSM.Model
 		{
 
 		} // End of NITFMetadataModel()
+
+		/// <summary>
+		/// Constructs a new NITFMetadataModel object from one native group of raw NITF metadata: the
+		/// file header, a segment's subheader or a TRE.
+		/// </summary>
+		/// <param name="aNativeRawNITFMetadata">input pointer to the native raw NITF metadata.</param>
+		//
+		protected unsafe NITFMetadataModel( RawNITFMetadata * aNativeRawNITFMetadata ) : base()
+		{
+			RawNITFMetadata.Kind	kind;
+			String					strFieldTag;
+			int						i;
+
+			SetISDModelType();
+			if ( aNativeRawNITFMetadata != null )
+			{
+				kind = aNativeRawNITFMetadata->getKind();
+				m_isTRE = ( kind == RawNITFMetadata.Kind.TaggedRecordExtension );
+				m_isGenericData = m_isTRE && !aNativeRawNITFMetadata->isRegisteredTRE();
+				switch ( kind )
+				{
+					case RawNITFMetadata.Kind.FileHeader:
+						m_dataType = ISDModelCnst.StrNITFHeaderNITFFileHeader();
+						m_dataTypeKey = ISDModelCnst.StrKeyCSMNITFMetadataNITFFileHeader();
+						break;
+					case RawNITFMetadata.Kind.ImageSegment:
+						m_dataType = ISDModelCnst.StrNITFHeaderImageSegment();
+						m_dataTypeKey = ISDModelCnst.StrKeyCSMNITFMetadataImageSegment();
+						break;
+					case RawNITFMetadata.Kind.GraphicSegment:
+						m_dataType = ISDModelCnst.StrNITFHeaderGraphicSegment();
+						m_dataTypeKey = ISDModelCnst.StrKeyCSMNITFMetadataGraphicSegment();
+						break;
+					case RawNITFMetadata.Kind.SymbolSegment:
+						m_dataType = ISDModelCnst.StrNITFHeaderSymbolSegment();
+						m_dataTypeKey = ISDModelCnst.StrKeyCSMNITFMetadataSymbolSegment();
+						break;
+					case RawNITFMetadata.Kind.LabelSegment:
+						m_dataType = ISDModelCnst.StrNITFHeaderLabelSegment();
+						m_dataTypeKey = ISDModelCnst.StrKeyCSMNITFMetadataLabelSegment();
+						break;
+					case RawNITFMetadata.Kind.TextSegment:
+						m_dataType = ISDModelCnst.StrNITFHeaderTextSegment();
+						m_dataTypeKey = ISDModelCnst.StrKeyCSMNITFMetadataTextSegment();
+						break;
+					case RawNITFMetadata.Kind.DataExtensionSegment:
+						m_dataType = ISDModelCnst.StrNITFHeaderDataExtensionSegment();
+						m_dataTypeKey = ISDModelCnst.StrKeyCSMNITFMetadataDataExtensionSegment();
+						break;
+					case RawNITFMetadata.Kind.ReservedExtensionSegment:
+						m_dataType = ISDModelCnst.StrNITFHeaderReservedExtensionSegment();
+						m_dataTypeKey = ISDModelCnst.StrKeyCSMNITFMetadataReservedExtensionSegment();
+						break;
+					case RawNITFMetadata.Kind.ReservedSegment:
+						m_dataType = ISDModelCnst.StrNITFHeaderReservedSegment();
+						m_dataTypeKey = ISDModelCnst.StrKeyCSMNITFMetadataReservedSegment();
+						break;
+					default:
+						// A TRE's data type is its CETAG.
+						m_dataType = Marshal.PtrToStringAnsi( (IntPtr) aNativeRawNITFMetadata->getCETAG() );
+						m_dataTypeKey = ISDModelCnst.StrKeyTRE();
+						break;
+				} // End of switch ( kind )
+
+				// A header or subheader carries the file's version; a TRE the unknown version, which
+				// is valid for a TRE alone, so m_isTRE is set first.
+				m_isValid = ( SetNITFFileVersion( aNativeRawNITFMetadata->getNITFVersionNumber() ) == 0 );
+
+				m_binaryFields = new List<String>();
+				m_metadataActualFieldSizes = new Dictionary<String, Int32>();
+				m_metadataEditabilityMap = new Dictionary<String, Boolean>();
+				m_metadataFieldDescriptions = new List<String>();
+				m_metadataFieldNames = new List<String>();
+				m_metadataFieldSizes = new Dictionary<String, Int32>();
+				m_metadataFieldTags = new List<String>();
+				m_metadataFieldTypesMap = new Dictionary<String, String>();
+				m_metadataFieldValues = new Dictionary<String, String>();
+				m_orderedOutputFieldTags = new List<String>();
+
+				for ( i=0; i<aNativeRawNITFMetadata->getNumFields(); i++ )
+				{
+					strFieldTag = Marshal.PtrToStringAnsi( (IntPtr) aNativeRawNITFMetadata->getFieldTag( i ) );
+					m_metadataFieldTags.Add( strFieldTag );
+					m_metadataFieldNames.Add( Marshal.PtrToStringAnsi( (IntPtr) aNativeRawNITFMetadata->getFieldName( i ) ) );
+					m_metadataFieldDescriptions.Add( Marshal.PtrToStringAnsi( (IntPtr) aNativeRawNITFMetadata->getFieldDescription( i ) ) );
+					m_metadataFieldValues[ strFieldTag ] = Marshal.PtrToStringAnsi( (IntPtr) aNativeRawNITFMetadata->getFieldValue( i ) );
+					m_metadataFieldSizes[ strFieldTag ] = aNativeRawNITFMetadata->getFieldSize( i );
+					m_metadataActualFieldSizes[ strFieldTag ] = aNativeRawNITFMetadata->getFieldActualSize( i );
+					m_metadataFieldTypesMap[ strFieldTag ] = Marshal.PtrToStringAnsi( (IntPtr) aNativeRawNITFMetadata->getFieldType( i ) );
+					m_metadataEditabilityMap[ strFieldTag ] = aNativeRawNITFMetadata->isFieldEditable( i );
+					// A nested tag 'COUNTTAG.FIELDn' is not a top level tag of the output.
+					if ( strFieldTag.IndexOf( '.' ) < 0 ) m_orderedOutputFieldTags.Add( strFieldTag );
+					if ( aNativeRawNITFMetadata->isFieldBinary( i ) ) m_binaryFields.Add( strFieldTag );
+				} // End of for ( i=0; i<aNativeRawNITFMetadata->getNumFields(); i++ )
+				m_containBinaryFields = ( m_binaryFields.Count > 0 );
+
+				m_rawDataStream = new String( (SByte *) aNativeRawNITFMetadata->getRawData(), 0,
+					aNativeRawNITFMetadata->getRawDataLength(), System.Text.Encoding.Latin1 );
+				m_rawDataStreamDescription = ( m_isTRE ? ISDModelCnst.StrNITFHeaderTaggedRecordExtension() + " " + m_dataType
+					: ( kind == RawNITFMetadata.Kind.FileHeader ) ? m_dataType : m_dataType + " subheader" )
+					+ ", " + m_rawDataStream.Length + " bytes";
+			} // End of if ( aNativeRawNITFMetadata != null )
+
+		} // End of NITFMetadataModel( aNativeRawNITFMetadata )
 
 		#endregion
 
@@ -1679,6 +1857,27 @@ namespace ESRI.SensorModel.CSM.Model
 		{
 
 		} // End of NITFMetadataModelTRE()
+
+		/// <summary>
+		/// Constructs a new NITFMetadataModelTRE object from a native TRE and its registry entry.
+		/// </summary>
+		/// <param name="aNativeRawNITFMetadata">input pointer to the native raw metadata of the TRE.</param>
+		//
+		public unsafe NITFMetadataModelTRE( RawNITFMetadata * aNativeRawNITFMetadata ) : base( aNativeRawNITFMetadata )
+		{
+			if ( aNativeRawNITFMetadata != null )
+			{
+				// A TRE that the registry does not describe is generic: it has a CETAG and no entry.
+				m_isGenericTRE = !aNativeRawNITFMetadata->isRegisteredTRE();
+				m_treCERETag = Marshal.PtrToStringAnsi( (IntPtr) aNativeRawNITFMetadata->getCETAG() );
+				m_treDescription = Marshal.PtrToStringAnsi( (IntPtr) aNativeRawNITFMetadata->getTREDescription() );
+				m_treName = Marshal.PtrToStringAnsi( (IntPtr) aNativeRawNITFMetadata->getTREName() );
+				m_treRegistrationGroup = Marshal.PtrToStringAnsi( (IntPtr) aNativeRawNITFMetadata->getTRERegistrationGroup() );
+				m_treSecurityClassification = Marshal.PtrToStringAnsi( (IntPtr) aNativeRawNITFMetadata->getTRESecurityClassification() );
+				m_treType = Marshal.PtrToStringAnsi( (IntPtr) aNativeRawNITFMetadata->getTREType() );
+			} // End of if ( aNativeRawNITFMetadata != null )
+
+		} // End of NITFMetadataModelTRE( aNativeRawNITFMetadata )
 
 		#endregion
 
