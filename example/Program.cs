@@ -40,7 +40,7 @@ using (model)
         ISDModelCnst.StrKeyCSMNITFMetadataGraphicSegment(), ISDModelCnst.StrKeyCSMNITFMetadataSymbolSegment(),
         ISDModelCnst.StrKeyCSMNITFMetadataLabelSegment(), ISDModelCnst.StrKeyCSMNITFMetadataTextSegment(),
         ISDModelCnst.StrKeyCSMNITFMetadataDataExtensionSegment(), ISDModelCnst.StrKeyCSMNITFMetadataReservedExtensionSegment(),
-        ISDModelCnst.StrKeyCSMNITFMetadataReservedSegment()
+        ISDModelCnst.StrKeyCSMNITFMetadataReservedSegment(), ISDModelCnst.StrKeyTRE()
     };
     foreach (String key in keys)
     {

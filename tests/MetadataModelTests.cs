@@ -10,12 +10,12 @@ namespace SupportDataModels.Tests
     {
         /// <summary>
         /// A 2.1 file with every kind it may hold: a header TRE, an image with RPC00B, a generic TRE and an
-        /// overflow TRE in a TRE_OVERFLOW DES, a graphic, a text and a RES. The README's example reads it.
+        /// overflow TRE in a TRE_OVERFLOW DES, a graphic, a text, a second DES and a RES. The README's example reads it.
         /// </summary>
         private static ImageSupportDataModel OpenSample21()
             => ISDModelFactory.CreateISDModel(new NITFFileBuilder { HeaderTREs = NITFFileBuilder.TRE("ZZHDR1", "header") }
                 .Image("VIS", aTREs: NITFFileBuilder.RPC00B("0000.50", "0000.00") + NITFFileBuilder.TRE("ZZTEST", "bin\u0001"), aOverflow: 1)
-                .Graphic().Text().DES("TRE_OVERFLOW", aArea: "IXSHD", aItem: 1, aData: NITFFileBuilder.TRE("ZZOVER", "overflow")).RES()
+                .Graphic().Text().DES("TRE_OVERFLOW", aArea: "IXSHD", aItem: 1, aData: NITFFileBuilder.TRE("ZZOVER", "overflow")).DES("PLAIN_DES").RES()
                 .Write("sample21.ntf"), 0);
 
         private static NITFMetadataModel Single(ImageSupportDataModel aModel, String aKey)
@@ -58,12 +58,15 @@ namespace SupportDataModels.Tests
             Assert.Equal("00FF", image.GetMetadataValue("NBANDS.LUTD11"));
             Assert.Equal(new[] { "NBANDS.LUTD11" }, image.GetBinaryFieldList());
             Assert.StartsWith("Image Segment subheader, ", image.GetRawDataStreamDescription());
-            foreach (var (key, type) in new[] { ("GraphicSegment", "Graphic Segment"), ("TextSegment", "Text Segment"),
-                ("DataExtensionSegment", "Data Extension Segment"), ("ReservedExtensionSegment", "Reserved Extension Segment") })
+            foreach (var (key, type, count) in new[] { ("GraphicSegment", "Graphic Segment", 1), ("TextSegment", "Text Segment", 1),
+                ("DataExtensionSegment", "Data Extension Segment", 2), ("ReservedExtensionSegment", "Reserved Extension Segment", 1) })
             {
-                NITFMetadataModel segment = Single(model, key);
-                Assert.Equal((type, key, "NITF02.10"), (segment.GetMetadataType(), segment.GetMetadataTypeKey(), segment.GetNITFFileVersion()));
+                List<ISDMetadataModel> segments = model.GetMetadataModels(key);
+                Assert.Equal(count, segments.Count);
+                Assert.All(segments.Cast<NITFMetadataModel>(), segment => Assert.Equal((type, key, "NITF02.10"),
+                    (segment.GetMetadataType(), segment.GetMetadataTypeKey(), segment.GetNITFFileVersion())));
             }
+            Assert.Equal("PLAIN_DES", model.GetMetadataModels("DataExtensionSegment").Cast<NITFMetadataModel>().Last().GetMetadataValue("DESID"));
             Assert.Empty(model.GetMetadataModels("ReservedSegment"));
             Assert.Null(model.GetMetadataModels("LabelSegment"));
             Assert.Null(model.GetMetadataModels("NoSuchKind"));
