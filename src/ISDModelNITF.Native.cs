@@ -108,14 +108,15 @@ namespace ESRI.SensorModel.CSM.Model
 		//
 		public override int GetImageSegmentIndex( String aUniqueImageSegmentID )
 		{
-			String	strImageSegmentID;
-			int		i;
+			NITFMetadataModel	tMetadataModel;
+			String				strImageSegmentID;
+			int					i;
 
 			if ( aUniqueImageSegmentID != null ) strImageSegmentID = aUniqueImageSegmentID.Trim(); else strImageSegmentID = null;
-			for ( i=0; GetImageSegmentMetadataModel( i ) != null; i++ )
+			for ( i=0; ( tMetadataModel = GetImageSegmentMetadataModel( i ) ) != null; i++ )
 			{
-				if ( GetImageSegmentMetadataModel( i ).GetUniqueID() == strImageSegmentID ) return i;
-			} // End of for ( i=0; GetImageSegmentMetadataModel( i ) != null; i++ )
+				if ( tMetadataModel.GetUniqueID() == strImageSegmentID ) return i;
+			} // End of for ( i=0; ... )
 			return -1;
 
 		} // End of GetImageSegmentIndex( aUniqueImageSegmentID )
