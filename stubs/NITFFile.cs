@@ -102,7 +102,7 @@ namespace NativeLayer
 
         internal readonly String FileName;
         internal readonly int ImageSegment, Version;
-        internal readonly List<NITFGroup>[] Segments = Enumerable.Range(0, 10).Select(_ => new List<NITFGroup>()).ToArray();
+        internal readonly List<NITFGroup>[] Segments = Enum.GetValues<Kind>().Select(_ => new List<NITFGroup>()).ToArray();
         internal readonly List<String> Warnings = new();
         internal String ClassificationCodes = "";
 
