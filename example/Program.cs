@@ -32,7 +32,8 @@ using (model)
     Console.WriteLine("Format: " + model.GetImageFormat());
     Console.WriteLine("Current image segment: " + model.GetCurrentImageSegment());
     Console.WriteLine("Highest classification level read: " + ISDModelFactory.GetHighestClassificationLevel());
-    Console.WriteLine("Warning: " + ISDModelFactory.GetLastWarningMessage());
+    String warning = ISDModelFactory.GetLastWarningMessage();
+    if (!String.IsNullOrEmpty(warning)) Console.WriteLine("Warning: " + warning);
 
     String[] keys =
     {
