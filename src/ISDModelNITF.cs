@@ -159,17 +159,17 @@ namespace ESRI.SensorModel.CSM.Model
 		/// <summary>
 		/// Returns a specific List of Metadata Models for this instance of ISDModelNITF
 		/// </summary>
-		/// <param name="aMatadataType">the type of Metadata Models contained in the List that is returned.</param>
+		/// <param name="aMetadataType">the type of Metadata Models contained in the List that is returned.</param>
 		/// <returns>a specific List of Metadata Models for this instance of ISDModelNITF.</returns>
 		//
 		[CLSCompliant(false)]
-		public override List<ISDMetadataModel> GetMetadataModels( String aMatadataType )
+		public override List<ISDMetadataModel> GetMetadataModels( String aMetadataType )
 		{
 			List<ISDMetadataModel>	tMetadataModels = null;
 			String					strMetadataType;
 
-			// Trim the argument aMatadataType and pass it to strMetadataType.
-			if ( aMatadataType != null ) strMetadataType = aMatadataType.Trim(); else strMetadataType = null;
+			// Trim the argument aMetadataType and pass it to strMetadataType.
+			if ( aMetadataType != null ) strMetadataType = aMetadataType.Trim(); else strMetadataType = null;
 
 			// Check if the trimmed argument strMetadataType has non-zero length.
 			// This tests strMetadataType to make sure it has an actual value.
@@ -281,15 +281,15 @@ namespace ESRI.SensorModel.CSM.Model
 
 			return tMetadataModels;
 
-		} // End of GetMetadataModels( aMatadataType )
+		} // End of GetMetadataModels( aMetadataType )
 
 		/// <summary>
 		/// Returns the List of Metadata Models for a metadata type specific to the NITF version.
 		/// </summary>
-		/// <param name="aMatadataType">the type of Metadata Models contained in the List that is returned.</param>
+		/// <param name="aMetadataType">the type of Metadata Models contained in the List that is returned.</param>
 		/// <returns>the List of Metadata Models for the version specific metadata type.</returns>
 		//
-		protected abstract List<ISDMetadataModel> GetVersionSpecificMetadataModels( String aMatadataType );
+		protected abstract List<ISDMetadataModel> GetVersionSpecificMetadataModels( String aMetadataType );
 
 		/// <summary>
 		/// Gets the CLEVEL value for the NITF file header.
@@ -654,24 +654,24 @@ namespace ESRI.SensorModel.CSM.Model
 		/// <summary>
 		/// Returns the List of Metadata Models for a metadata type specific to NITF 2.0: the label and symbol segments.
 		/// </summary>
-		/// <param name="aMatadataType">the type of Metadata Models contained in the List that is returned.</param>
+		/// <param name="aMetadataType">the type of Metadata Models contained in the List that is returned.</param>
 		/// <returns>a copy of the List of Metadata Models, or null for any other metadata type.</returns>
 		//
-		protected override List<ISDMetadataModel> GetVersionSpecificMetadataModels( String aMatadataType )
+		protected override List<ISDMetadataModel> GetVersionSpecificMetadataModels( String aMetadataType )
 		{
-			if ( aMatadataType.CompareTo( ISDModelCnst.StrKeyCSMNITFMetadataLabelSegment() ) == 0 )
+			if ( aMetadataType.CompareTo( ISDModelCnst.StrKeyCSMNITFMetadataLabelSegment() ) == 0 )
 			{
 				if ( ( m_labelSegmentMetadataModels == null ) && !m_LSMetadataModelsInitialized ) CreateLabelSegmentMetadataModels();
 				return CopyMetadataModels( m_labelSegmentMetadataModels );
-			} // End of if ( aMatadataType... )
-			else if ( aMatadataType.CompareTo( ISDModelCnst.StrKeyCSMNITFMetadataSymbolSegment() ) == 0 )
+			} // End of if ( aMetadataType... )
+			else if ( aMetadataType.CompareTo( ISDModelCnst.StrKeyCSMNITFMetadataSymbolSegment() ) == 0 )
 			{
 				if ( ( m_symbolSegmentMetadataModels == null ) && !m_SSMetadataModelsInitialized ) CreateSymbolSegmentMetadataModels();
 				return CopyMetadataModels( m_symbolSegmentMetadataModels );
-			} // End of else if ( aMatadataType... )
+			} // End of else if ( aMetadataType... )
 			return null;
 
-		} // End of GetVersionSpecificMetadataModels( aMatadataType )
+		} // End of GetVersionSpecificMetadataModels( aMetadataType )
 
 		/// <summary>
 		/// Sets the native Metadata pointer.
@@ -915,19 +915,19 @@ namespace ESRI.SensorModel.CSM.Model
 		/// <summary>
 		/// Returns the List of Metadata Models for a metadata type specific to NITF 2.1: the graphic segments.
 		/// </summary>
-		/// <param name="aMatadataType">the type of Metadata Models contained in the List that is returned.</param>
+		/// <param name="aMetadataType">the type of Metadata Models contained in the List that is returned.</param>
 		/// <returns>a copy of the List of Metadata Models, or null for any other metadata type.</returns>
 		//
-		protected override List<ISDMetadataModel> GetVersionSpecificMetadataModels( String aMatadataType )
+		protected override List<ISDMetadataModel> GetVersionSpecificMetadataModels( String aMetadataType )
 		{
-			if ( aMatadataType.CompareTo( ISDModelCnst.StrKeyCSMNITFMetadataGraphicSegment() ) == 0 )
+			if ( aMetadataType.CompareTo( ISDModelCnst.StrKeyCSMNITFMetadataGraphicSegment() ) == 0 )
 			{
 				if ( ( m_graphicSegmentMetadataModels == null ) && !m_GSMetadataModelsInitialized ) CreateGraphicSegmentMetadataModels();
 				return CopyMetadataModels( m_graphicSegmentMetadataModels );
-			} // End of if ( aMatadataType... )
+			} // End of if ( aMetadataType... )
 			return null;
 
-		} // End of GetVersionSpecificMetadataModels( aMatadataType )
+		} // End of GetVersionSpecificMetadataModels( aMetadataType )
 
 		/// <summary>
 		/// Sets the native Metadata pointer.

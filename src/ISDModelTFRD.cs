@@ -70,7 +70,7 @@ namespace ESRI.SensorModel.CSM.Model
             return ISDModelCnst.StrSupportedISDRasterFormatTFRD();
         }
 
-        public override List<ISDMetadataModel> GetMetadataModels(string aMatadataType)
+        public override List<ISDMetadataModel> GetMetadataModels(string aMetadataType)
         {
             // This format exposes no metadata models, so callers get null rather than an empty
             // list.

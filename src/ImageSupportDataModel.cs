@@ -95,7 +95,7 @@ namespace ESRI.SensorModel.CSM.Model
             ref bool aShadowMensurationCapable, ref bool aStereoscopicMensurationCapable,
             System.Int32 aImageSegment, String aSensorModel);
 
-        public abstract List<ISDMetadataModel> GetMetadataModels(String aMatadataType);
+        public abstract List<ISDMetadataModel> GetMetadataModels(String aMetadataType);
 
         public virtual bool IsCloudCoverImageSegment(Int32 aImgSegment)
         {
