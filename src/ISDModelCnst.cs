@@ -295,7 +295,7 @@ namespace ESRI.SensorModel.CSM.Model
         {
 
         }
-        protected virtual void Dispose(bool m_isDisposeCalled)
+        protected virtual void Dispose(bool disposing)
         {
         }
 
@@ -303,7 +303,7 @@ namespace ESRI.SensorModel.CSM.Model
 
         public void Dispose()
         {
-            Dispose(m_isDisposeCalled: true);
+            Dispose(true);
             GC.SuppressFinalize(this);
         }
 

@@ -103,7 +103,7 @@ namespace ESRI.SensorModel.CSM.Model
             return tmp;
         }
 
-        protected virtual void Dispose(bool m_isDisposeCalled)
+        protected virtual void Dispose(bool disposing)
         {
         }
 
@@ -111,7 +111,7 @@ namespace ESRI.SensorModel.CSM.Model
 
         public void Dispose()
         {
-            Dispose(m_isDisposeCalled: true);
+            Dispose(true);
             GC.SuppressFinalize(this);
         }
 

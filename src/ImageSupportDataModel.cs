@@ -149,10 +149,10 @@ namespace ESRI.SensorModel.CSM.Model
         /// Lets native access violations during cleanup be caught rather than ending the process.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose(bool m_isDisposeCalled)
+        protected virtual void Dispose(bool disposing)
         {
             // Both branches clean up the same way; Cleanup is safe to call from either path.
-            if (m_isDisposeCalled)
+            if (disposing)
             {
                 if (!m_ImageSupportDataModelCleaned)
                 {
@@ -172,7 +172,7 @@ namespace ESRI.SensorModel.CSM.Model
 
         public void Dispose()
         {
-            Dispose(m_isDisposeCalled: true);
+            Dispose(true);
             GC.SuppressFinalize(this);
         }
 

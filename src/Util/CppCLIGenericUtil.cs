@@ -19,7 +19,7 @@ namespace ESRI.SensorModel.CSM.Model.Util
             DeleteNativeCString(aCString);
         }
 
-        protected void Dispose(bool m_isDisposeCalled)
+        protected void Dispose(bool disposing)
         {
         }
 
@@ -27,7 +27,7 @@ namespace ESRI.SensorModel.CSM.Model.Util
 
         public void Dispose()
         {
-            Dispose(m_isDisposeCalled: true);
+            Dispose(true);
             GC.SuppressFinalize(this);
         }
 
