@@ -17,14 +17,14 @@ namespace CrtImplementationDetails
         [System.Security.SecuritySafeCritical]
         internal void AddHandler(EventHandler handler)
         {
-            bool flag = false;
+            bool lockTaken = false;
             // The constrained region and lock flag ensure the lock is released even on an
             // asynchronous abort between Enter and the try.
             System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
                 System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
-                Monitor.Enter(@lock, ref flag);
+                Monitor.Enter(@lock, ref lockTaken);
                 // Prepared now so the handler need not be compiled during unload, when compilation
                 // may fail.
                 System.Runtime.CompilerServices.RuntimeHelpers.PrepareDelegate(handler);
@@ -32,7 +32,7 @@ namespace CrtImplementationDetails
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(@lock);
                 }
@@ -58,14 +58,14 @@ namespace CrtImplementationDetails
         [System.Security.SecurityCritical, System.Runtime.ConstrainedExecution.PrePrepareMethod]
         private void SingletonDomainUnload(object source, EventArgs arguments)
         {
-            bool flag = false;
+            bool lockTaken = false;
             System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
                 System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
                 // Held while handlers run, so AddHandler from another thread blocks until all have
                 // finished.
-                Monitor.Enter(@lock, ref flag);
+                Monitor.Enter(@lock, ref lockTaken);
                 IEnumerator enumerator = GetEnumerator();
                 try
                 {
@@ -85,7 +85,7 @@ namespace CrtImplementationDetails
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(@lock);
                 }
