@@ -1729,8 +1729,7 @@ namespace ESRI.SensorModel.CSM.Model
 		//
 		public override sealed int GetMetadataTypeCode()
 		{
-			// 1 is the type code of a TRE metadata model.
-			return 1;
+			return ISDModelCnst.CODE_TRE_NITF_METADATA_MODEL;
 		} // End of GetMetadataTypeCode()
 
 		/// <summary>

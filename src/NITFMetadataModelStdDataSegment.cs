@@ -129,8 +129,7 @@ namespace ESRI.SensorModel.CSM.Model
 
         public override sealed int GetMetadataTypeCode ()
         {
-            // Zero is this segment's type code.
-            return 0;
+            return ISDModelCnst.CODE_STD_DATA_SEGMENT_NITF_METADATA_MODEL;
         }
 
         #endregion Public methods
