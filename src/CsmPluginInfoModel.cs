@@ -226,7 +226,7 @@ namespace ESRI.SensorModel.CSM.Model
                                 sensorModelName.Length > 0;
                             if (retVal)
                             {
-                                m_sensorModelList.Add((String)sensorModelName);
+                                m_sensorModelList.Add(sensorModelName);
                             }
                         }
 

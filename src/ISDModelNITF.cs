@@ -24,7 +24,6 @@ namespace ESRI.SensorModel.CSM.Model
 		{
 			ImageSupportDataNITF	* pNative;
 			SByte					* pNITFFieldFSCLAS;
-			String					strNITFFieldFSCLAS;
 
 			// After Cleanup or without a native object, and also when the native field is null or
 			// an empty string, the unknown-field string is returned.
@@ -39,8 +38,7 @@ namespace ESRI.SensorModel.CSM.Model
 						if ( *pNITFFieldFSCLAS != 0 )
 						{
 							// The native field is read as a zero-terminated 8-bit string.
-							strNITFFieldFSCLAS = new String( pNITFFieldFSCLAS );
-							return strNITFFieldFSCLAS;
+							return new String( pNITFFieldFSCLAS );
 						} // End of if ( *pNITFFieldFSCLAS != 0 )
 					} // End of if ( pNITFFieldFSCLAS != null )
 				} // End of if ( pNative != null )
@@ -77,7 +75,6 @@ namespace ESRI.SensorModel.CSM.Model
 		{
 			ImageSupportDataNITF	* pNative;
 			SByte					* pNITFFileTitle;
-			String					strNITFFileTitle;
 
 			if ( !m_ISDModelNITFCleaned )
 			{
@@ -89,8 +86,7 @@ namespace ESRI.SensorModel.CSM.Model
 					{
 						if ( *pNITFFileTitle != 0 )
 						{
-							strNITFFileTitle = new String( pNITFFileTitle );
-							return strNITFFileTitle;
+							return new String( pNITFFileTitle );
 						} // End of if ( *pNITFFileTitle != 0 )
 					} // End of if ( pNITFFileTitle != null )
 				} // End of if ( pNative != null )
