@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
 
 namespace ESRI.SensorModel.CSM.Model
 {
@@ -43,56 +44,46 @@ namespace ESRI.SensorModel.CSM.Model
         /// </summary>
         public static unsafe String StrKeyCSMNITFMetadataDataExtensionSegment()
         {
-            byte* value = g_StrKeyCSMNITFMetadataDataExtensionSegment;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrKeyCSMNITFMetadataDataExtensionSegment);
         }
         public static unsafe String StrKeyCSMNITFMetadataGraphicSegment()
         {
-            byte* value = g_StrKeyCSMNITFMetadataGraphicSegment;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrKeyCSMNITFMetadataGraphicSegment);
         }
         public static unsafe String StrKeyCSMNITFMetadataImageSegment()
         {
-            byte* value = g_StrKeyCSMNITFMetadataImageSegment;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrKeyCSMNITFMetadataImageSegment);
         }
         public static unsafe String StrKeyCSMNITFMetadataLabelSegment()
         {
-            byte* value = g_StrKeyCSMNITFMetadataLabelSegment;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrKeyCSMNITFMetadataLabelSegment);
         }
         public static unsafe String StrKeyCSMNITFMetadataNITFFileHeader()
         {
-            byte* value = g_StrKeyCSMNITFMetadataNITFFileHeader;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrKeyCSMNITFMetadataNITFFileHeader);
         }
         public static unsafe String StrKeyCSMNITFMetadataReservedExtensionSegment()
         {
-            byte* value = g_StrKeyCSMNITFMetadataReservedExtensionSegment;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrKeyCSMNITFMetadataReservedExtensionSegment);
         }
         public static unsafe String StrKeyCSMNITFMetadataReservedSegment()
         {
-            byte* value = g_StrKeyCSMNITFMetadataReservedSegment;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrKeyCSMNITFMetadataReservedSegment);
         }
         public static unsafe String StrKeyCSMNITFMetadataSymbolSegment()
         {
-            byte* value = g_StrKeyCSMNITFMetadataSymbolSegment;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrKeyCSMNITFMetadataSymbolSegment);
         }
         public static unsafe String StrKeyCSMNITFMetadataTextSegment()
         {
-            byte* value = g_StrKeyCSMNITFMetadataTextSegment;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrKeyCSMNITFMetadataTextSegment);
         }
         /// <summary>
         /// Key used for tagged record extension metadata.
         /// </summary>
         public static unsafe String StrKeyTRE()
         {
-            byte* value = g_StrKeyTRE;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrKeyTRE);
         }
         /// <summary>
         /// The StrSC and StrSecurityClassification groups are separate constant sets; compare
@@ -100,192 +91,156 @@ namespace ESRI.SensorModel.CSM.Model
         /// </summary>
         public static unsafe String StrNA()
         {
-            byte* value = g_StrNA;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNA);
         }
         public static unsafe String StrNITFFieldTypeConditional()
         {
-            byte* value = g_StrNITFFieldTypeConditional;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFFieldTypeConditional);
         }
         public static unsafe String StrNITFFieldTypeConditionalSpaceOK()
         {
-            byte* value = g_StrNITFFieldTypeConditionalSpaceOK;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFFieldTypeConditionalSpaceOK);
         }
         public static unsafe String StrNITFFieldTypeConditionalSpaceOKXmlOutput()
         {
-            byte* value = g_StrNITFFieldTypeConditionalSpaceOKXmlOutput;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFFieldTypeConditionalSpaceOKXmlOutput);
         }
         public static unsafe String StrNITFFieldTypeOptional()
         {
-            byte* value = g_StrNITFFieldTypeOptional;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFFieldTypeOptional);
         }
         public static unsafe String StrNITFFieldTypeRequired()
         {
-            byte* value = g_StrNITFFieldTypeRequired;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFFieldTypeRequired);
         }
         public static unsafe String StrNITFFieldTypeRequiredSpaceOK()
         {
-            byte* value = g_StrNITFFieldTypeRequiredSpaceOK;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFFieldTypeRequiredSpaceOK);
         }
         public static unsafe String StrNITFFieldTypeRequiredSpaceOKXmlOutput()
         {
-            byte* value = g_StrNITFFieldTypeRequiredSpaceOKXmlOutput;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFFieldTypeRequiredSpaceOKXmlOutput);
         }
         public static unsafe String StrNITFFieldTypeUnknown()
         {
-            byte* value = g_StrNITFFieldTypeUnknown;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFFieldTypeUnknown);
         }
         public static unsafe String StrNITFHeaderDataExtensionSegment()
         {
-            byte* value = g_StrNITFHeaderDataExtensionSegment;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFHeaderDataExtensionSegment);
         }
         public static unsafe String StrNITFHeaderGraphicSegment()
         {
-            byte* value = g_StrNITFHeaderGraphicSegment;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFHeaderGraphicSegment);
         }
         /// <summary>
         /// Header identifiers per format version, matching the version numbers above.
         /// </summary>
         public static unsafe String StrNITFHeaderIDNITF20()
         {
-            byte* value = g_StrNITFHeaderIDNITF20;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFHeaderIDNITF20);
         }
         public static unsafe String StrNITFHeaderIDNITF21()
         {
-            byte* value = g_StrNITFHeaderIDNITF21;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFHeaderIDNITF21);
         }
         public static unsafe String StrNITFHeaderIDNSIF10()
         {
-            byte* value = g_StrNITFHeaderIDNSIF10;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFHeaderIDNSIF10);
         }
         public static unsafe String StrNITFHeaderImageSegment()
         {
-            byte* value = g_StrNITFHeaderImageSegment;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFHeaderImageSegment);
         }
         public static unsafe String StrNITFHeaderLabelSegment()
         {
-            byte* value = g_StrNITFHeaderLabelSegment;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFHeaderLabelSegment);
         }
         public static unsafe String StrNITFHeaderNITFFileHeader()
         {
-            byte* value = g_StrNITFHeaderNITFFileHeader;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFHeaderNITFFileHeader);
         }
         public static unsafe String StrNITFHeaderReservedExtensionSegment()
         {
-            byte* value = g_StrNITFHeaderReservedExtensionSegment;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFHeaderReservedExtensionSegment);
         }
         public static unsafe String StrNITFHeaderReservedSegment()
         {
-            byte* value = g_StrNITFHeaderReservedSegment;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFHeaderReservedSegment);
         }
         public static unsafe String StrNITFHeaderSymbolSegment()
         {
-            byte* value = g_StrNITFHeaderSymbolSegment;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFHeaderSymbolSegment);
         }
         public static unsafe String StrNITFHeaderTaggedRecordExtension()
         {
-            byte* value = g_StrNITFHeaderTaggedRecordExtension;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFHeaderTaggedRecordExtension);
         }
         public static unsafe String StrNITFHeaderTextSegment()
         {
-            byte* value = g_StrNITFHeaderTextSegment;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrNITFHeaderTextSegment);
         }
         public static unsafe String StrSCConfidential()
         {
-            byte* value = g_StrSCConfidential;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrSCConfidential);
         }
         public static unsafe String StrSCRestricted()
         {
-            byte* value = g_StrSCRestricted;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrSCRestricted);
         }
         public static unsafe String StrSCSecret()
         {
-            byte* value = g_StrSCSecret;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrSCSecret);
         }
         public static unsafe String StrSCTopSecret()
         {
-            byte* value = g_StrSCTopSecret;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrSCTopSecret);
         }
         public static unsafe String StrSCUnclassified()
         {
-            byte* value = g_StrSCUnclassified;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrSCUnclassified);
         }
         public static unsafe String StrSCUnknown()
         {
-            byte* value = g_StrSCUnknown;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrSCUnknown);
         }
         public static unsafe String StrSecurityClassificationConfidential()
         {
-            byte* value = g_StrSecurityClassificationConfidential;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrSecurityClassificationConfidential);
         }
         public static unsafe String StrSecurityClassificationRestricted()
         {
-            byte* value = g_StrSecurityClassificationRestricted;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrSecurityClassificationRestricted);
         }
         public static unsafe String StrSecurityClassificationSecret()
         {
-            byte* value = g_StrSecurityClassificationSecret;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrSecurityClassificationSecret);
         }
         public static unsafe String StrSecurityClassificationTopSecret()
         {
-            byte* value = g_StrSecurityClassificationTopSecret;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrSecurityClassificationTopSecret);
         }
         public static unsafe String StrSecurityClassificationUnclassified()
         {
-            byte* value = g_StrSecurityClassificationUnclassified;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrSecurityClassificationUnclassified);
         }
         /// <summary>
         /// Raster format names; they pair with the NITF and TFRD values of ISDModelType.
         /// </summary>
         public static unsafe String StrSupportedISDRasterFormatNITF()
         {
-            byte* value = g_StrSupportedISDRasterFormatNITF;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrSupportedISDRasterFormatNITF);
         }
         public static unsafe String StrSupportedISDRasterFormatTFRD()
         {
-            byte* value = g_StrSupportedISDRasterFormatTFRD;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrSupportedISDRasterFormatTFRD);
         }
         /// <summary>
         /// Fallback used by CsmPluginInfoModel when sensor category or type is unset.
         /// </summary>
         public static unsafe String StrUpperUnknown()
         {
-            byte* value = g_StrUpperUnknown;
-            return System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)value);
+            return Marshal.PtrToStringAnsi((IntPtr)g_StrUpperUnknown);
         }
 
         /// <summary>
