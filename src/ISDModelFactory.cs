@@ -80,8 +80,8 @@ namespace ESRI.SensorModel.CSM.Model
         public static unsafe String GetHighestClassificationLevel()
         {
             sbyte* nativeStr = NITFSupportData.getHighestClassificationLevel(PluginManager.PMGetPLuginManager());
-            return nativeStr != null && System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)nativeStr).Length > 0
-                ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)nativeStr) : ESRI.SensorModel.CSM.Model.ISDModelCnst.StrSCUnknown();
+            return nativeStr != null && Marshal.PtrToStringAnsi((IntPtr)nativeStr).Length > 0
+                ? Marshal.PtrToStringAnsi((IntPtr)nativeStr) : ISDModelCnst.StrSCUnknown();
         }
         /// <summary>
         /// Read-and-clear: a second call returns null until a new error is recorded.

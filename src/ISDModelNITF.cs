@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-using Marshal = System.Runtime.InteropServices.Marshal;
-
 namespace ESRI.SensorModel.CSM.Model
 {
 	/// <summary>
