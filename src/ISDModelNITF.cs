@@ -704,7 +704,7 @@ namespace ESRI.SensorModel.CSM.Model
 							// retry with other data.
 							m_isValid = ( m_NITFVersionNumber == ISDModelCnst.IntNITFVersionNumber20() );
 							return m_isValid;
-						} // End of if (isValid)
+						} // End of if ( m_isValid )
 					} // End of if ( InitNativeImageSupportData( ... ) )
 				} // End of if ( pNativeISD != null )
 			} // End of if ( !m_initialized && ... )
@@ -960,7 +960,7 @@ namespace ESRI.SensorModel.CSM.Model
 							// retry with other data.
 							m_isValid = ( m_NITFVersionNumber == ISDModelCnst.IntNITFVersionNumber21() );
 							return m_isValid;
-						} // End of if (isValid)
+						} // End of if ( m_isValid )
 					} // End of if ( InitNativeImageSupportData( ... ) )
 				} // End of if ( pNativeISD != null )
 			} // End of if ( !m_initialized && ... )
